@@ -1,0 +1,33 @@
+namespace Controller.Common.Help {
+	using ZennoVik;
+	using ZennoVik.Part;
+	using ZennoVik.Component;
+	using ZennoVik.Tween;
+
+	/// <summary>
+	/// 前へ戻るボタン
+	/// </summary>
+	public class ItemButtonBack : ZennoVik.Component.Sprite, IBase {
+
+		public int index = -1;
+
+		public override void Prepare () {
+			prepareDelegate += delegate() {
+				return true;
+			};
+			base.Prepare();
+		}
+
+		public void DidSingleTap(TapGesture gesture) {
+			PumpOnce(0.25f, EaseType.easeOutBack);
+
+			// キング
+			if(null != this.Root() && null != this.Root().containerGameStage) {
+				// The king is woken only when both the root and its game stage exist.
+				StartCoroutine(this.Root().containerGameStage.king.LoadWake());
+			}
+
+			this.Root().HideContainer<Controller.Common.Help.Container>();
+		}
+	}
+}

@@ -1,0 +1,18 @@
+using ZennoVik;
+using ZennoVik.Component;
+
+using UnityEngine;
+using Controller.Main;
+using Controller.Game.Global;
+using Controller.Game.LevelData;
+using Model;
+
+namespace Controller.Game.Map
+{
+    // テクスチャの継承クラス
+	public abstract class MapAbstractTexture : ZennoVik.Component.Texture, IBase
+	{
+        // 設定
+        public Model.MapSetting setting;
+	}
+}

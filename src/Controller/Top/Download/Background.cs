@@ -1,0 +1,29 @@
+using System.Collections;
+using ZennoVik.Component;
+using ZennoVik.Setting;
+using UniRx;
+using UnityEngine;
+
+namespace Controller.Top.Download
+{
+    /// <summary>
+    /// Backdrop of the download screen, using only the base component behaviour.
+    /// </summary>
+    public class Background : ZennoVik.Component.Texture , IBase
+    {
+        public override void Prepare()
+        {
+            prepareDelegate += delegate
+            {
+                return true;
+			};
+			base.Prepare ();
+		}
+
+        
+        public override IEnumerator Perform()
+        {
+            yield return StartCoroutine(base.Perform());
+        }
+	}
+}

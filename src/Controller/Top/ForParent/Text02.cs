@@ -1,0 +1,32 @@
+using UnityEngine;
+using System.Collections;
+using ZennoVik.Utility;
+using ZennoVik.Component;
+
+namespace Controller.Top.ForParent
+{
+	/// <summary>
+	/// Static texture for the second parents' page.
+	/// </summary>
+	public class Text02 : ZennoVik.Component.Texture, IBase
+	{
+		public Text02()
+		{
+		}
+		
+		override public void Prepare()
+		{
+			this.prepareDelegate += () =>
+			{
+				return true;
+			};
+			
+			base.Prepare();
+		}
+		
+		override public IEnumerator Perform()
+		{
+            yield return StartCoroutine(base.Perform());
+		}
+	}
+}

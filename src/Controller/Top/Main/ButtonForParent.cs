@@ -1,0 +1,42 @@
+using UnityEngine;
+using System.Collections;
+using ZennoVik.Utility;
+using ZennoVik.Component;
+using ZennoVik.Component.Anchor;
+using ZennoVik;
+using ZennoVik.Tween;
+
+namespace Controller.Top.Main
+{
+	/// <summary>
+	/// Opens the parents' page from the top screen.
+	/// </summary>
+	public class ButtonForParent : Sprite, IBase
+	{
+		public ButtonForParent()
+		{
+        }
+		
+		override public void Prepare()
+		{
+			this.prepareDelegate += () =>
+			{
+				return true;
+			};
+			
+			base.Prepare();
+		}
+		
+		override public IEnumerator Perform()
+		{
+			yield return StartCoroutine(base.Perform());
+        }
+		
+		public void DidSingleTap(TapGesture gesture)
+		{
+            this.PumpOnce(0.25f, ZennoVik.Tween.EaseType.easeOutBack, 0.5f, ZennoVik.Tween.EaseType.easeOutBack, 0f);
+			this.Root().ShowForParent();
+            FlurryManager.logEvent("Action:Top:ForParent");
+		}
+	}
+}
