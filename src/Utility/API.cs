@@ -3,7 +3,6 @@ using ZennoVik.UI;
 using ZennoVik.Component;
 using ZennoVik.Tween;
 using ZennoVik.Utility;
-using ZennoVik.Validator.TextField;
 using Model;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using ZennoVik.UI;
 using ZennoVik;
-using ZennoVik.DataStructure;
 using ZennoVik.Component;
 using ZennoVik.Utility;
 

@@ -96,7 +96,7 @@ namespace Controller.Main
 		{
 			yield return StartCoroutine(base.Perform());
 			
-			Utility.UI.Splash(()=>
+			ZennoVik.Utility.UI.Splash(()=>
 			{
 				ShowContainer<Controller.Top.Main.Container>();
 				containerTopMain = GetContainer<Controller.Top.Main.Container>();

@@ -1,6 +1,5 @@
 namespace Controller.Common.Help {
 	using ZennoVik;
-	using ZennoVik.Part;
 	using ZennoVik.Component;
 
 	using ZennoVik.Tween;
@@ -38,8 +37,8 @@ namespace Controller.Common.Help {
 
 		public void DidTap(TapGesture gesture) {
 			// Only the arrow on the current page moves the pages.
-			if(index == Container().GetComponent<Common.Help.Container>().items.currentIndex) {
-				Container().GetComponent<Common.Help.Container>().items.MoveLeft();
+			if(index == this.Container().GetComponent<Common.Help.Container>().items.currentIndex) {
+				this.Container().GetComponent<Common.Help.Container>().items.MoveLeft();
 			}
 		}
 	}

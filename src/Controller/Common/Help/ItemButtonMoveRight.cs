@@ -1,6 +1,5 @@
 namespace Controller.Common.Help {
 	using ZennoVik;
-	using ZennoVik.Part;
 	using ZennoVik.Component;
 
 	using ZennoVik.Tween;
@@ -40,8 +39,8 @@ namespace Controller.Common.Help {
 		}
 
 		public void DidTap(TapGesture gesture) {
-			if(index == Container().GetComponent<Common.Help.Container>().items.currentIndex) {
-				Container().GetComponent<Common.Help.Container>().items.MoveRight();
+			if(index == this.Container().GetComponent<Common.Help.Container>().items.currentIndex) {
+				this.Container().GetComponent<Common.Help.Container>().items.MoveRight();
 			}
 		}
 	}

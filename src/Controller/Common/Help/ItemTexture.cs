@@ -1,6 +1,5 @@
 namespace Controller.Common.Help {
 	using ZennoVik;
-	using ZennoVik.Part;
 	using ZennoVik.Component;
 	using UnityEngine;
 

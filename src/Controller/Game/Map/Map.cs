@@ -8,7 +8,6 @@ using System.Collections.Generic;
 
 using Model;
 using Controller.Main;
-using Controller.Game.Global;
 
 namespace Controller.Game.Map
 {

@@ -4,7 +4,6 @@ using ZennoVik.Tween;
 using UnityEngine;
 
 using Model;
-using Controller.Game.Global;
 using Controller.Game.Stage;
 
 namespace Controller.Game.Map

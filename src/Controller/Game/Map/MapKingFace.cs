@@ -4,8 +4,6 @@ using ZennoVik.Tween;
 
 using UnityEngine;
 using Controller.Main;
-using Controller.Game.Global;
-using Controller.Game.LevelData;
 using Model;
 
 namespace Controller.Game.Map

@@ -4,8 +4,6 @@ using ZennoVik.Tween;
 using ZennoVik.Utility.Sequence;
 using Model;
 using UnityEngine;
-using Controller.Game.Global;
-using GameDefine;
 
 namespace Controller.Game.Map
 {

@@ -4,7 +4,6 @@ using ZennoVik.Tween;
 
 using UnityEngine;
 using Controller.Main;
-using Controller.Game.Global;
 using Model;
 using Controller.Game.Stage;
 

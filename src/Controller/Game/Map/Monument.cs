@@ -3,7 +3,6 @@ using ZennoVik.Component;
 
 using UnityEngine;
 using Controller.Main;
-using Controller.Game.Global;
 using Model;
 
 namespace Controller.Game.Map

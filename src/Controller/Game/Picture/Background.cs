@@ -4,7 +4,6 @@ using ZennoVik.Component;
 using UnityEngine;
 using Controller.Main;
 using Controller.Menu.Main;
-using Controller.Game.Global;
 using Model;
 
 namespace Controller.Game.Picture

@@ -8,11 +8,7 @@ using ZennoVik.Component;
 using ZennoVik.Tween;
 
 using Model;
-using Controller.Game.Global;
 using Controller.Game.Stage;
-using Controller.Menu.StageSelect;
-using Controller.Game.LevelData;
-using Controller.Game.Menu;
 
 namespace Controller.Game.Picture
 {

@@ -9,11 +9,7 @@ using ZennoVik.Tween;
 
 using Model;
 using Controller.Menu.Main;
-using Controller.Game.Global;
 using Controller.Game.Stage;
-using Controller.Menu.StageSelect;
-using Controller.Game.LevelData;
-using Controller.Game.Menu;
 
 namespace Controller.Game.Picture
 {

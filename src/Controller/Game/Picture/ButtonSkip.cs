@@ -8,10 +8,6 @@ using ZennoVik.Tween;
 
 using Model;
 using Controller.Menu.Main;
-using Controller.Game.Global;
-using Controller.Menu.StageSelect;
-using Controller.Game.LevelData;
-using Controller.Game.Menu;
 
 namespace Controller.Game.Picture
 {

@@ -8,9 +8,8 @@ using ZennoVik.Utility.Sequence;
 
 using UnityEngine;
 using Controller.Main;
-using Controller.Game.Global;
-using Controller.Game.LevelData;
 using Model;
+using Root = Controller.Main.Root;
 
 
 namespace Controller.Game.Picture

@@ -8,9 +8,7 @@ using ZennoVik.Utility.Sequence;
 
 using UnityEngine;
 using Controller.Main;
-using Controller.Game.Global;
 using Controller.Game.Stage;
-using Controller.Game.LevelData;
 using Model;
 
 

@@ -3,8 +3,6 @@ using ZennoVik.Component;
 
 using UnityEngine;
 using Controller.Main;
-using Controller.Game.Global;
-using Controller.Game.LevelData;
 using Model;
 
 

@@ -2,8 +2,6 @@ using UnityEngine;
 using System.Collections;
 using ZennoVik;
 using ZennoVik.Component;
-using Model.StageMino;
-using ZennoVik.Component.Param;
 using ZennoVik.Behaviour;
 
 namespace Controller.Game.Stage

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using ZennoVik;
 using ZennoVik.Component;
 using Model;
-using Event;
 
 namespace Controller.Game.Stage
 {

@@ -7,7 +7,6 @@ using UnityEngine;
 using Model;
 using Controller;
 using Controller.Game;
-using Controller.Game.Move;
 
 namespace Controller.Game.Stage
 {

@@ -1,7 +1,6 @@
 using Model;
 using ZennoVik;
 using ZennoVik.Component;
-using Event;
 
 namespace Controller.Game.Stage
 {

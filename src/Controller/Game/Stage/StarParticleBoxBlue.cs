@@ -3,7 +3,6 @@ using UnityEngine;
 using System.Collections;
 using ZennoVik;
 using ZennoVik.Component;
-using ZennoVik.Emitter;
 using ZennoVik.Tween;
 
 namespace Controller.Game.Stage

@@ -3,7 +3,6 @@ using Model;
 using ZennoVik;
 using ZennoVik.Component;
 using ZennoVik.Tween;
-using Event;
 using UnityEngine;
 
 namespace Controller.Game.Stage

@@ -2,7 +2,6 @@ using UnityEngine;
 using ZennoVik;
 using ZennoVik.Component;
 using ZennoVik.Tween;
-using ZennoVik.ParticleStudio;
 using ZennoVik.Utility;
 
 namespace Controller.Menu.Main

@@ -5,9 +5,6 @@ using System.Collections;
 using Controller.Game.Curtain;
 using ZennoVik;
 using ZennoVik.Component;
-using ZennoVik.Constant;
-using ZennoVik.Setting;
-using ZennoVik.Util;
 
 namespace Controller.Menu.Main
 {
@@ -15,7 +12,7 @@ namespace Controller.Menu.Main
     /// One selectable picture book on the menu; its cover, number and lock children all read the
     /// same setting, so setting must be assigned before Prepare runs.
     /// </summary>
-    public class Book : Rect, IBase
+    public class Book : ZennoVik.Component.Rect, IBase
     {
         public Model.MenuBookSetting setting;
 

@@ -1,6 +1,5 @@
 using ZennoVik;
 using ZennoVik.Component;
-using ZennoVik.Setting;
 using UnityEngine;
 
 namespace Controller.Menu.Main

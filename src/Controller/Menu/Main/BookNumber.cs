@@ -1,5 +1,4 @@
 using ZennoVik.Component;
-using ZennoVik.Setting;
 using UnityEngine;
 
 namespace Controller.Menu.Main

@@ -1,8 +1,6 @@
 using ZennoVik;
 using ZennoVik.Component;
-using ZennoVik.Setting;
 using ZennoVik.UI.CommonLinks;
-using ZennoVik.Util;
 using System;
 using System.Collections;
 using System.Collections.Generic;

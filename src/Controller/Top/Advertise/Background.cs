@@ -1,6 +1,4 @@
 using ZennoVik.Component;
-using ZennoVik.Setting;
-using UniRx;
 using UnityEngine;
 
 namespace Controller.Top.Advertise

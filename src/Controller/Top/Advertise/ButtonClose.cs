@@ -1,7 +1,5 @@
 using ZennoVik;
 using ZennoVik.Component;
-using ZennoVik.Setting;
-using UniRx;
 using UnityEngine;
 using ZennoVik.Tween;
 using iTween=ZennoVik.Tween.iTween;

@@ -2,9 +2,6 @@ using System.Collections;
 using ZennoVik;
 using ZennoVik.Tween;
 using ZennoVik.Component;
-using ZennoVik.Setting;
-using ZennoVik.Constant;
-using UniRx;
 using UnityEngine;
 using iTween=ZennoVik.Tween.iTween;
 

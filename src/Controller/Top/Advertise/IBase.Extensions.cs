@@ -1,10 +1,9 @@
 using ZennoVik;
 using ZennoVik.Component;
-using ZennoVik.Setting;
-using UniRx;
 using UnityEngine;
 using iTween=ZennoVik.Tween.iTween;
 using Controller.Main;
+using Root = Controller.Main.Root;
 
 namespace Controller.Top.Advertise
 {

@@ -1,8 +1,5 @@
 using ZennoVik;
 using ZennoVik.Component;
-using ZennoVik.Setting;
-using ZennoVik.Constant;
-using UniRx;
 using UnityEngine;
 using iTween=ZennoVik.Tween.iTween;
 

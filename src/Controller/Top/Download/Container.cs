@@ -1,8 +1,5 @@
 using ZennoVik;
 using ZennoVik.Component;
-using ZennoVik.Constant;
-using ZennoVik.Setting;
-using ZennoVik.Util;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -2,9 +2,7 @@ using System;
 using System.Collections;
 using ZennoVik;
 using ZennoVik.Component;
-using ZennoVik.Setting;
 using ZennoVik.Behaviour;
-using UniRx;
 using UnityEngine;
 
 namespace Controller.Top.Download

@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
 using ZennoVik.Component;
-using ZennoVik.Setting;
-using UniRx;
 using UnityEngine;
 
 namespace Controller.Top.Download

@@ -1,7 +1,5 @@
 using System.Collections;
 using ZennoVik.Component;
-using ZennoVik.Setting;
-using UniRx;
 using UnityEngine;
 
 namespace Controller.Top.Download

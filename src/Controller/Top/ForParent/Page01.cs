@@ -9,7 +9,7 @@ namespace Controller.Top.ForParent
     /// <summary>
     /// First parents' page, with its text, back and terms buttons, and the shared home button.
     /// </summary>
-    public class Page01 : Rect, IBase
+    public class Page01 : ZennoVik.Component.Rect, IBase
     {
         public Page01()
         {

@@ -9,7 +9,7 @@ namespace Controller.Top.ForParent
     /// <summary>
     /// Second parents' page, with its text, register button and a home button at the top left.
     /// </summary>
-    public class Page02 : Rect, IBase
+    public class Page02 : ZennoVik.Component.Rect, IBase
     {
         public Page02()
         {

@@ -2,6 +2,7 @@ using ZennoVik.Component;
 
 using Controller.Main;
 using UnityEngine;
+using Root = Controller.Main.Root;
 
 namespace Controller.Top.Information
 {

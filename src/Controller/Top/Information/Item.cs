@@ -4,21 +4,8 @@ using System.Collections.Generic; // List.
 using Application = UnityEngine.Application;
 
 using ZennoVik.Component;
-using ZennoVik.Component.Scene;
-using ZennoVik.Component.Text;
-using ZennoVik.Component.Animation.Spine;
-using ZennoVik.Component.ParticleSystem;
-using ZennoVik.Component.Container;
-using ZennoVik.Component.Grid;
-using ZennoVik.Component.Map;
-using ZennoVik.Component.Dialog;
-using ZennoVik.Component.Scripts;
-using ZennoVik.Service;
-using ZennoVik.Events;
 using ZennoVik.Utility;
 using ZennoVik.Utility.Sequence;
-using ZennoVik.Attribute;
-using ZennoVik.Loader;
 using ZennoVik.Tween;
 
 namespace Controller.Top.Information
