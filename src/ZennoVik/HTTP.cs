@@ -48,24 +48,13 @@ namespace ZennoVik
 			get { return UnityEngine.Application.internetReachability != NetworkReachability.NotReachable; }
 		}
 
-		/// <summary>Requests started and not yet delivered (0 after an engine reset drops them).</summary>
+		/// <summary>
+		/// Requests still on the network (0 after an engine reset drops them). A finished request is
+		/// delivered by the next frame.
+		/// </summary>
 		public static int pendingRequests
 		{
-			get { return dispatcher == null ? 0 : dispatcher.requests.Count; }
-		}
-
-		/// <summary>
-		/// Blocks until every pending request has finished on the network (not yet delivered: the
-		/// next frame delivers them). Returns false if the timeout passed first.
-		/// </summary>
-		public static bool WaitForResponses(int millisecondsTimeout)
-		{
-			if (dispatcher == null)
-			{
-				return true;
-			}
-			List<Task> tasks = dispatcher.requests.ConvertAll(r => (Task)r.task);
-			return Task.WaitAll(tasks.ToArray(), millisecondsTimeout);
+			get { return dispatcher == null ? 0 : dispatcher.requests.FindAll(r => !r.task.IsCompleted).Count; }
 		}
 
 		/// <summary>POST; fields (may be null) are sent form-encoded, headers may be null.</summary>

@@ -5,10 +5,10 @@ using UnityEngine;
 namespace ZennoVik.UI.Overlay
 {
     /// <summary>
-    /// Covers the screen with backgroundColor at alpha and takes the taps meant for what is
-    /// behind it. In LayerBackgroundLoadingText mode it also shows the loading animation
-    /// (imageNameAnimationPrefix frames from atlasName) and the loading text image. Mode, colour
-    /// and alpha take effect whenever they are set.
+    /// Covers the screen with backgroundColor, seen through the container's alpha, and takes the
+    /// taps meant for what is behind it. In LayerBackgroundLoadingText mode it also shows the
+    /// loading animation (imageNameAnimationPrefix frames from atlasName) and the loading text
+    /// image. Mode and colour take effect whenever they are set.
     /// </summary>
     public class Container : Component.Container
     {
@@ -22,7 +22,6 @@ namespace ZennoVik.UI.Overlay
         public string imageNameText = "loading_text";
         private Mode _mode = Mode.LayerBackground;
         private Color _backgroundColor = Color.black;
-        private float _alpha = 0.5f;
         private WidgetButton background;
         private WidgetButton loading;
         private WidgetButton loadingText;
@@ -37,13 +36,6 @@ namespace ZennoVik.UI.Overlay
         {
             get { return _backgroundColor; }
             set { _backgroundColor = value; Apply(); }
-        }
-
-        /// <summary>The background's alpha; the loading parts stay opaque.</summary>
-        public override float alpha
-        {
-            get { return _alpha; }
-            set { _alpha = value; Apply(); }
         }
 
         public override IEnumerator Perform()
@@ -66,7 +58,7 @@ namespace ZennoVik.UI.Overlay
         private void Apply()
         {
             if (background == null) { return; }
-            background.color = new Color(_backgroundColor.r, _backgroundColor.g, _backgroundColor.b, _alpha);
+            background.color = new Color(_backgroundColor.r, _backgroundColor.g, _backgroundColor.b, 1f);
             float shown = _mode == Mode.LayerBackgroundLoadingText ? 1f : 0f;
             loading.alpha = shown;
             loadingText.alpha = shown;
