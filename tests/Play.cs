@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -13,6 +14,24 @@ public class Play : IDisposable
 	public readonly string saveFolder = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
 	public readonly StringWriter output = new StringWriter();
 	public GameHost host;
+	Process server;
+
+	/// <summary>
+	/// Starts the API stand-in on a free port of 127.0.0.1 and returns its base URL.
+	/// </summary>
+	public string StartServer()
+	{
+		ProcessStartInfo start = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "Server.dll") + " 0")
+		{
+			RedirectStandardOutput = true,
+			UseShellExecute = false,
+		};
+		server = Process.Start(start);
+		string first = server.StandardOutput.ReadLine();
+		server.OutputDataReceived += (sender, e) => { };
+		server.BeginOutputReadLine();
+		return first.Substring(first.IndexOf("http")).TrimEnd('/');
+	}
 
 	public Play Start(string api = null)
 	{
@@ -32,6 +51,7 @@ public class Play : IDisposable
 	public void Dispose()
 	{
 		EngineHost.Reset();
+		if (server != null) { server.Kill(); server.Dispose(); }
 		BugoSDK.BugoHelper.SetPremiumAccount(false);
 		if (Directory.Exists(saveFolder)) { Directory.Delete(saveFolder, true); }
 	}
