@@ -5,8 +5,9 @@ using UnityEngine;
 namespace ZennoVik.UI.Review
 {
     /// <summary>
-    /// Asks for a review with the Constant.REVIEW_* texts, but only on every interval-th request,
-    /// and never again once the player wrote one (through the ChildLock) or chose "never";
+    /// Asks for a review with the Constant.REVIEW_* texts on the first request and on every
+    /// interval-th one after it (1st, 6th, 11th...), and never again once the player wrote one
+    /// (through the ChildLock) or chose "never";
     /// otherwise it removes itself at once. "Later" (or Escape) just closes it.
     /// </summary>
     public class Container : Component.Container
@@ -39,7 +40,7 @@ namespace ZennoVik.UI.Review
             if (PreviewLabs.PlayerPrefs.GetBool(KEY_NEVER, false)) { return false; }
             int count = PreviewLabs.PlayerPrefs.GetInt(KEY_COUNT, 0) + 1;
             PreviewLabs.PlayerPrefs.SetInt(KEY_COUNT, count);
-            return interval > 0 && count % interval == 0;
+            return interval > 0 && (count - 1) % interval == 0;
         }
 
         private void Write()
