@@ -151,7 +151,7 @@ namespace Controller
 				/// </summary>
 				public void OnApplicationPause(bool pauseStatus)
 				{
-					gameObject.GetComponent<Collider>().enabled = !pauseStatus;
+					gameObject.GetComponent<Collider2D>().enabled = !pauseStatus;
 				}
 			}
 		}
