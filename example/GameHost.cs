@@ -168,6 +168,7 @@ public class GameHost
 			if (go.GetComponent<BoxCollider2D>() != null) { text.Append(" tappable"); }
 			text.Append(string.Format(CultureInfo.InvariantCulture, " alpha {0:0.##}", component.finalAlpha)).Append('\n');
 		}
+		if (EngineHost.guiLabels.Count > 0) { text.Append("GUI: ").Append(string.Join(" | ", EngineHost.guiLabels)).Append('\n'); }
 		return text.ToString();
 	}
 

@@ -86,12 +86,20 @@ namespace UnityEngine
 			return passClicks.Remove(text);
 		}
 
-		internal static string Typed(string text) => passTyped.Count > 0 ? passTyped.Dequeue() : text;
+		/// <summary>The field's text is seen as "[text]".</summary>
+		internal static string Typed(string text)
+		{
+			string result = passTyped.Count > 0 ? passTyped.Dequeue() : text;
+			EngineHost.guiLabels.Add("[" + result + "]");
+			return result;
+		}
 
+		/// <summary>A toggle is seen as its label and state, "text [x]" or "text [ ]".</summary>
 		internal static bool Toggled(bool value, string text)
 		{
-			EngineHost.guiLabels.Add(text);
-			return passToggles.Remove(text) ? !value : value;
+			bool result = passToggles.Remove(text) ? !value : value;
+			EngineHost.guiLabels.Add(text + (result ? " [x]" : " [ ]"));
+			return result;
 		}
 
 		internal static void BeginPass()

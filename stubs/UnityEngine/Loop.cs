@@ -23,7 +23,7 @@ namespace UnityEngine
 		/// <summary>Set by Application.Quit().</summary>
 		public static bool quitRequested { get; set; }
 
-		/// <summary>Texts of the boxes, labels, buttons and toggles seen in the last OnGUI pass.</summary>
+		/// <summary>Texts of the boxes, labels, buttons, text fields ("[text]") and toggles ("label [x]") seen in the last OnGUI pass.</summary>
 		public static readonly List<string> guiLabels = new List<string>();
 
 		/// <summary>Tears everything down at once (OnDestroy on live behaviours) and clears time, input, GUI feed, PlayerPrefs and the quit flag.</summary>

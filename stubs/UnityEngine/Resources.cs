@@ -114,7 +114,7 @@ namespace UnityEngine
 
 	public static class Caching
 	{
-		public static bool CleanCache() => true;
+		public static bool CleanCache() { Debug.Log("Caching CleanCache"); return true; }
 	}
 
 	/// <summary>Unity's own PlayerPrefs, kept in memory for the run.</summary>
