@@ -15,6 +15,7 @@ public class Play : IDisposable
 	public readonly StringWriter output = new StringWriter();
 	public GameHost host;
 	Process server;
+	public string apiURL;
 
 	/// <summary>
 	/// Starts the API stand-in on a free port of 127.0.0.1 and returns its base URL.
@@ -28,9 +29,8 @@ public class Play : IDisposable
 		};
 		server = Process.Start(start);
 		string first = server.StandardOutput.ReadLine();
-		server.OutputDataReceived += (sender, e) => { };
-		server.BeginOutputReadLine();
-		return first.Substring(first.IndexOf("http")).TrimEnd('/');
+		System.Threading.Tasks.Task.Run(() => server.StandardOutput.ReadToEnd());
+		return apiURL = first.Substring(first.IndexOf("http")).TrimEnd('/');
 	}
 
 	public Play Start(string api = null)

@@ -19,24 +19,11 @@ public class ScreensTests
 	static bool Tappable(string path) { return Play.Up(path) && GameObject.Find(path).GetComponent<BoxCollider2D>() != null; }
 
 	/// <summary>The API stand-in, read without mixing sync and async reads of its output.</summary>
-	sealed class Api : IDisposable
-	{
-		readonly Process server;
-		public readonly string url;
-		public Api()
-		{
-			server = Process.Start(new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "Server.dll") + " 0") { RedirectStandardOutput = true, UseShellExecute = false });
-			string first = server.StandardOutput.ReadLine();
-			Task.Run(() => server.StandardOutput.ReadToEnd());
-			url = first.Substring(first.IndexOf("http")).TrimEnd('/');
-		}
-		public void Dispose() { server.Kill(); server.Dispose(); }
-	}
-
-	static Play Title(string api = null)
+	static Play Title(bool online = false)
 	{
 		FlurryManager.events.Clear();
-		return new Play().Start(api).Run("wait 5");
+		Play play = new Play();
+		return play.Start(online ? play.StartServer() : null).Run("wait 5");
 	}
 
 	/// <summary>Reads the gate's sum and taps the answer showing it (or another one).</summary>
@@ -53,8 +40,7 @@ public class ScreensTests
 	[Fact]
 	public void ForParentShowsPage01OpensTheAgreementAfterTheGateThenPage02RegistersAndHides()
 	{
-		using (Api api = new Api())
-		using (Play play = Title(api.url))
+		using (Play play = Title(true))
 		{
 			Root.ShowForParent();
 			play.Run("wait 1");
@@ -65,7 +51,7 @@ public class ScreensTests
 			Assert.Null(Application.lastOpenedURL);
 			Answer(play, true);
 			Assert.False(Play.Up(Gate));
-			Assert.Equal(api.url + "/{locale}/app/code0015/agreement/Android", Application.lastOpenedURL);
+			Assert.Equal(play.apiURL + "/{locale}/app/code0015/agreement/Android", Application.lastOpenedURL);
 			Assert.Contains("ja_Action:Tap:ForParent:Agreement:After", FlurryManager.events);
 			Root.containerTopForParent.LoadPage02();
 			play.Run("wait 1");
@@ -100,8 +86,7 @@ public class ScreensTests
 	[Fact]
 	public void InformationPagesThroughAnnouncementsOpensALinkAfterTheGateAndCloses()
 	{
-		using (Api api = new Api())
-		using (Play play = Title(api.url))
+		using (Play play = Title(true))
 		{
 			Root.ShowContainer<Controller.Top.Information.Container>();
 			play.Run("wait 1");
@@ -146,7 +131,7 @@ public class ScreensTests
 				c.Response.OutputStream.Write(Encoding.UTF8.GetBytes("{\"found_count\": 0}"));
 				c.Response.Close();
 			});
-			using (Play play = Title(url))
+			using (Play play = new Play().Start(url).Run("wait 5"))
 			{
 				Root.ShowContainer<Controller.Top.Information.Container>();
 				play.Run("wait 4.5");
@@ -160,13 +145,12 @@ public class ScreensTests
 	[Fact]
 	public void AdvertisePanelShowsItsPageInTheWebViewAndHidesItWithItsCloseButton()
 	{
-		using (Api api = new Api())
-		using (Play play = Title(api.url))
+		using (Play play = Title(true))
 		{
 			Root.ShowContainer<Controller.Top.Advertise.Container>();
 			play.Run("wait 1.5");
 			Assert.True(WebMediator.visible);
-			Assert.Equal(api.url + "/{locale}/common/advertisement/static", WebMediator.url);
+			Assert.Equal(play.apiURL + "/{locale}/common/advertisement/static", WebMediator.url);
 			Assert.Equal(140, WebMediator.marginTop);
 			play.Run("tap " + Advertise + "/AnchorTopRight/ButtonClose");
 			Assert.False(WebMediator.visible);
@@ -179,8 +163,7 @@ public class ScreensTests
 	[Fact]
 	public void ParentPanelBannerOpensItsLinkAfterTheGateIsOffWhilePausedAndCloses()
 	{
-		using (Api api = new Api())
-		using (Play play = Title(api.url))
+		using (Play play = Title(true))
 		{
 			Root.containerTopMain.Instantiate<Controller.Common.ThomasInduction.ParentPanel>();
 			play.Run("wait 1");
