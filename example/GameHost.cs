@@ -163,7 +163,7 @@ public class GameHost
 			UITexture texture = go.GetComponent<UITexture>();
 			UILabel label = go.GetComponent<UILabel>();
 			if (sprite != null) { text.Append(" sprite ").Append(sprite.atlasName).Append('/').Append(sprite.spriteName); }
-			if (texture != null) { text.Append(" texture ").Append(texture.textureName); }
+			if (texture != null) { text.Append(" texture ").Append(string.IsNullOrEmpty(texture.textureName) && texture.mainTexture != null ? texture.mainTexture.name : texture.textureName); }
 			if (label != null) { text.Append(" text \"").Append(label.text).Append('"'); }
 			if (go.GetComponent<BoxCollider2D>() != null) { text.Append(" tappable"); }
 			text.Append(string.Format(CultureInfo.InvariantCulture, " alpha {0:0.##}", component.finalAlpha)).Append('\n');
