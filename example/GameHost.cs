@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Threading;
 using UnityEngine;
@@ -71,7 +72,9 @@ public class GameHost
 				else { Tap(ScreenPointOf(rest)); }
 				break;
 			case "drag":
-				Drag(ScreenPointOf(words[1]), ScreenPointOf(words[2]));
+				float[] xy = words.Skip(1).Select(w => float.TryParse(w, NumberStyles.Float, CultureInfo.InvariantCulture, out float v) ? v : float.NaN).ToArray();
+				if (xy.Length == 4 && !xy.Any(float.IsNaN)) { Drag(new Vector2(xy[0], xy[1]), new Vector2(xy[2], xy[3])); }
+				else { Drag(ScreenPointOf(words[1]), ScreenPointOf(words[2])); }
 				break;
 			case "key":
 				if (words.Length > 1 && words[1] == "escape") { EngineHost.KeyUp(KeyCode.Escape); }

@@ -7,23 +7,22 @@ using UnityEngine;
 using Xunit;
 using PictureType = Controller.Game.Picture.Container.Type;
 
-/// <summary>
 /// The map (marks, ad banner) and the story pictures (prologue, intermission, epilogue, ButtonNext).
-/// </summary>
 public class MapAndPictureTests
 {
-	const string Start = "tap Root/Camera/ContainerMain/AnchorMiddleCenter/ButtonStart";
-
 	static Controller.Main.Root Root { get { return GameObject.Find("Root").GetComponent<Controller.Main.Root>(); } }
 
-	static string Image(string name) { return GameObject.Find(name).GetComponent<ZennoVik.Component.Sprite>().imageName; }
+	static string Image(string name) { return GameObject.Find(name).GetComponent<UISprite>().spriteName; }
+
+	static bool Tappable(string path) { return Tappable(GameObject.Find(path)); }
+	static bool Tappable(GameObject g) { return g != null && g.GetComponent<BoxCollider2D>() != null; }
 
 	static string Text(string name) { return GameObject.Find(name).GetComponent<UILabel>().text; }
 
-	/// Saved progress on map <paramref name="map"/>: its prologue seen, the stages before <paramref name="stage"/> cleared.
-	static Play Saved(int map, int stage, string api = null)
+	/// Saved progress: the map's prologue seen, the stages before this one cleared.
+	static Play Saved(int map, int stage)
 	{
-		Play play = new Play().Start(api);
+		Play play = new Play().Start();
 		PreviewLabs.PlayerPrefs.SetBool(string.Format("alreadySeenPrologue_{0:D2}", map), true);
 		PreviewLabs.PlayerPrefs.SetInt("clearedStageNumber", stage - 1);
 		PreviewLabs.PlayerPrefs.SetInt("currentStageNumber", stage);
@@ -33,7 +32,7 @@ public class MapAndPictureTests
 	/// Title -> menu -> the book of that map (closing a review prompt if one is up).
 	static void ToMap(Play play, int map, bool fromTitle = true)
 	{
-		if (fromTitle) { play.Run("wait 5", Start, "wait 5"); }
+		if (fromTitle) { play.Run("wait 5", "tap Root/Camera/ContainerMain/AnchorMiddleCenter/ButtonStart", "wait 5"); }
 		if (Play.Up("ReviewButtonLater")) { play.Run("tap ReviewButtonLater"); }
 		play.Run("tap book_0" + map, "wait 5");
 	}
@@ -46,16 +45,16 @@ public class MapAndPictureTests
 
 	static Vector2 Screen(Vector3 world) { return GameObject.Find("Root/Camera").GetComponent<Camera>().WorldToScreenPoint(world); }
 
-	/// Plays the open stage: drags a conveyor piece onto each empty slot it fits until all are filled.
+	/// Drags conveyor pieces onto the empty slots they fit until all are filled.
 	static void ClearStage(Play play)
 	{
-		WaitFor(play, () => Root.containerGameStage != null && Root.containerGameStage.stage != null && Root.containerGameStage.stage.performed);
+		WaitFor(play, () => Play.Up("StageTitleLabel"));
 		for (int i = 0; i < 200 && Root.containerGameStage.stage.stageMinoLines.HasEmptyMino(); i++)
 		{
 			var slots = EngineHost.AllGameObjects().Select(g => g.GetComponent<MinoReceiver>())
 				.Where(r => r != null && !r.GetComponentInParent<Mino>().correct).ToList();
 			var move = EngineHost.AllGameObjects().Select(g => g.GetComponent<StageMinoConveyorItemMino>())
-				.Where(p => p != null && p.mino != null && p.minoEnabled && p.GetComponent<BoxCollider2D>() != null && Mathf.Abs(p.transform.position.x) < 700)
+				.Where(p => p != null && p.mino != null && Tappable(p.gameObject) && Mathf.Abs(p.transform.position.x) < 700)
 				.Select(p => new { p, slot = slots.FirstOrDefault(s => s.GetComponentInParent<Mino>().IsSameMino(p.mino.setting)) })
 				.FirstOrDefault(x => x.slot != null);
 			if (move != null) { play.host.Drag(Screen(move.p.transform.position), Screen(move.slot.transform.position)); }
@@ -64,12 +63,12 @@ public class MapAndPictureTests
 		Assert.False(Root.containerGameStage.stage.stageMinoLines.HasEmptyMino());
 	}
 
-	/// Clears the stage of that mark; the first clear of a monument stage ends on the map with ButtonNext.
+	/// A first clear of a monument stage ends on the effecting map with ButtonNext.
 	static void StampAndNext(Play play, int stage)
 	{
 		play.Run("tap mark_" + stage.ToString("D2"));
 		ClearStage(play);
-		WaitFor(play, () => Play.Up("Root/Camera/ContainerMap/AnchorBottomRight/ButtonNext") && GameObject.Find("ButtonNext").GetComponent<BoxCollider2D>() != null);
+		WaitFor(play, () => Tappable("Root/Camera/ContainerMap/AnchorBottomRight/ButtonNext"));
 		Assert.Equal(Controller.Game.Map.Container.State.Effecting, Root.containerGameMap.state);
 		Assert.Equal(stage, Root.clearedStageNumber);
 	}
@@ -111,7 +110,7 @@ public class MapAndPictureTests
 			play.Run("tap MapKing", "wait 3");
 			Assert.Equal(PictureType.Prologue, Root.containerGamePicture.type);
 			Assert.Equal("story_01", ZennoVik.ResourceLoader.instance.currentBGM);
-			WaitFor(play, () => Play.Up("ButtonHelp") && GameObject.Find("ButtonHelp").GetComponent<BoxCollider2D>() != null);
+			WaitFor(play, () => Tappable("ButtonHelp"));
 			play.Run("wait 5");	// the fourth picture waits for its help button
 			Assert.Equal("Picture/01_04", ZennoVik.ResourceLoader.instance.lastVoice);
 			Assert.True(Play.Up("Root/Camera/ContainerPicture/AnchorMiddleCenter/Picture/PictureOuter/PictureImage"));
@@ -167,7 +166,7 @@ public class MapAndPictureTests
 			StampAndNext(play, 9);
 			play.Run("tap ButtonNext", "wait 5");
 			Assert.Equal(PictureType.Epilogue, Root.containerGamePicture.type);
-			WaitFor(play, () => Play.Up("Root/Camera/ContainerPicture/AnchorBottomRight/ButtonNext") && GameObject.Find("ButtonNext").GetComponent<BoxCollider2D>() != null);
+			WaitFor(play, () => Tappable("Root/Camera/ContainerPicture/AnchorBottomRight/ButtonNext"));
 			Assert.Equal("9", Text("ResultLabel02"));	// stages of map 1
 			Assert.Equal("50", Text("ResultLabel04"));	// (8 stages of 1 line + 1 of 2) x 5 blocks
 			play.Run("tap ButtonNext", "wait 4");
