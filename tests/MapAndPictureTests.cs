@@ -214,6 +214,7 @@ public class MapAndPictureTests
 	{
 		using (Play play = new Play())
 		using (Process server = Process.Start(new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "Server.dll") + " 0") { RedirectStandardOutput = true }))
+		try
 		{
 			string first = server.StandardOutput.ReadLine();
 			System.Threading.Tasks.Task.Run(() => server.StandardOutput.ReadToEnd());
@@ -241,8 +242,8 @@ public class MapAndPictureTests
 				ToMap(play, 1, false);
 				Assert.Equal(shown, Play.Up("AdBanner"));
 			}
-			server.Kill();
 		}
+		finally { server.Kill(); }
 	}
 
 	[Fact]
