@@ -133,7 +133,7 @@ public class GameHost
 	/// </summary>
 	public Vector2 ScreenPointOf(string nameOrPath)
 	{
-		GameObject go = GameObject.Find(nameOrPath);
+		GameObject go = Find(nameOrPath);
 		if (go == null) { throw new ArgumentException("no active object " + nameOrPath); }
 		Vector3 world = go.transform.position;
 		BoxCollider2D box = go.GetComponent<BoxCollider2D>();
@@ -143,6 +143,32 @@ public class GameHost
 			world = new Vector3(world.x + box.offset.x * scale.x, world.y + box.offset.y * scale.y, world.z);
 		}
 		return GameObject.Find("Root/Camera").GetComponent<Camera>().WorldToScreenPoint(world);
+	}
+
+	/// <summary>
+	/// GameObject.Find, where a segment NAME[n] after the first is the n-th active child of that
+	/// name (from 1), as `show` writes a name that several siblings share.
+	/// </summary>
+	public static GameObject Find(string nameOrPath)
+	{
+		int bracket = nameOrPath.IndexOf('[');
+		int cut = bracket < 0 ? -1 : nameOrPath.LastIndexOf('/', bracket);
+		if (cut < 0) { return GameObject.Find(nameOrPath); }
+		GameObject go = GameObject.Find(nameOrPath.Substring(0, cut));
+		foreach (string segment in nameOrPath.Substring(cut + 1).Split('/'))
+		{
+			if (go == null) { return null; }
+			int open = segment.IndexOf('[');
+			string name = open < 0 ? segment : segment.Substring(0, open);
+			int n = open < 0 ? 1 : int.Parse(segment.Substring(open + 1).TrimEnd(']'), CultureInfo.InvariantCulture);
+			Transform found = null;
+			foreach (Transform child in go.transform)
+			{
+				if (child.name == name && child.gameObject.activeInHierarchy && --n == 0) { found = child; break; }
+			}
+			go = found == null ? null : found.gameObject;
+		}
+		return go;
 	}
 
 	/// <summary>
@@ -165,6 +191,8 @@ public class GameHost
 			if (sprite != null) { text.Append(" sprite ").Append(sprite.atlasName).Append('/').Append(sprite.spriteName); }
 			if (texture != null) { text.Append(" texture ").Append(texture.textureName); }
 			if (label != null) { text.Append(" text \"").Append(label.text).Append('"'); }
+			float rotation = go.transform.localEulerAngles.z;
+			if (rotation != 0) { text.Append(string.Format(CultureInfo.InvariantCulture, " rotation {0:0}", rotation)); }
 			if (go.GetComponent<BoxCollider2D>() != null) { text.Append(" tappable"); }
 			text.Append(string.Format(CultureInfo.InvariantCulture, " alpha {0:0.##}", component.finalAlpha)).Append('\n');
 		}
@@ -173,6 +201,14 @@ public class GameHost
 
 	static string PathOf(Transform t)
 	{
-		return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
+		if (t.parent == null) { return t.name; }
+		int index = 0, count = 0;
+		foreach (Transform sibling in t.parent)
+		{
+			if (sibling.name != t.name || !sibling.gameObject.activeInHierarchy) { continue; }
+			count++;
+			if (sibling == t) { index = count; }
+		}
+		return PathOf(t.parent) + "/" + t.name + (count > 1 ? "[" + index + "]" : "");
 	}
 }
