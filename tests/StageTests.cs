@@ -1,13 +1,12 @@
 using System.Collections.Generic;
+using Process = System.Diagnostics.Process;
+using ProcessStartInfo = System.Diagnostics.ProcessStartInfo;
 using System.IO;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-/// <summary>
-/// The stage: pieces dragged from the conveyor to the slots, clear and save, pause, give up, time
-/// attack and the count, played with typed commands read off the `show` listing.
-/// </summary>
+/// <summary>The stage, played with typed commands read off the `show` listing.</summary>
 public class StageTests
 {
 	const string Stage = "Root/Camera/ContainerStage";
@@ -15,7 +14,7 @@ public class StageTests
 	// A slot's ghost or a conveyor piece's block, as `show` lists it: path, x, character, rotation.
 	static readonly Regex Part = new Regex(@"^(\S+?)(/Mino/MinoGhost|/StageMinoConveyorItemMino/Mino/MinoBlock) \((-?\d+),\S+ sprite \S+_(\d\d)(?: rotation (\d+))? alpha", RegexOptions.Multiline);
 
-	static System.Diagnostics.Process server;
+	static Process server;
 
 	static Controller.Main.Root Root { get { return GameObject.Find("Root").GetComponent<Controller.Main.Root>(); } }
 
@@ -30,13 +29,10 @@ public class StageTests
 		return play.Start(online ? StartServer() : null);
 	}
 
-	/// <summary>
-	/// The API stand-in on a free port (Play.StartServer mixes synchronous and asynchronous reads
-	/// of its output, which Process refuses); ended by the test.
-	/// </summary>
+	// The API stand-in (Play.StartServer mixes sync and async reads of its output, which Process refuses).
 	static string StartServer()
 	{
-		server = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("dotnet", Path.Combine(System.AppContext.BaseDirectory, "Server.dll") + " 0") { RedirectStandardOutput = true, UseShellExecute = false });
+		server = Process.Start(new ProcessStartInfo("dotnet", Path.Combine(System.AppContext.BaseDirectory, "Server.dll") + " 0") { RedirectStandardOutput = true, UseShellExecute = false });
 		string first = server.StandardOutput.ReadLine();
 		server.StandardOutput.ReadToEndAsync();
 		return first.Substring(first.IndexOf("http")).TrimEnd('/');
@@ -44,13 +40,16 @@ public class StageTests
 
 	static string Int(string key, int value) { return "\"" + key + "\":{\"type\":\"int\",\"value\":" + value + "}"; }
 
-	static Play ToStage(Play play, int map, int stage)
+	static Play ToStage(Play play, int map, int stage, string wait = "wait 10")
 	{
-		return play.Run("wait 5", "tap Root/Camera/ContainerMain/AnchorMiddleCenter/ButtonStart", "wait 3", "tap book_0" + map, "wait 5", "tap mark_" + stage.ToString("D2"), "wait 10");
+		return play.Run("wait 5", "tap Root/Camera/ContainerMain/AnchorMiddleCenter/ButtonStart", "wait 3", "tap book_0" + map, "wait 5", "tap mark_" + stage.ToString("D2"), wait);
 	}
 
-	/// <summary>Drags a piece on screen to a slot that wants it (or, with fit false, to one that does not).</summary>
-	static string Drop(Play play, bool fit = true)
+	/// <summary>
+	/// Drags the first piece on screen to a slot that wants it (with fit false, to one that does
+	/// not; with to, to that object) and returns where it went, or null; with tap, only taps it.
+	/// </summary>
+	static string Drop(Play play, bool fit = true, string to = null, bool tap = false)
 	{
 		List<Match> slots = new List<Match>(), pieces = new List<Match>();
 		foreach (Match m in Part.Matches(play.host.Show()))
@@ -60,13 +59,13 @@ public class StageTests
 		}
 		foreach (Match piece in pieces)
 		{
-			foreach (Match slot in slots)
+			string key = piece.Groups[4].Value + piece.Groups[5].Value;
+			Match slot = slots.Find(m => (m.Groups[4].Value + m.Groups[5].Value == key) == fit);
+			string target = tap ? "" : to ?? (slot == null ? null : slot.Groups[1].Value);
+			if (target != null)
 			{
-				if ((piece.Groups[4].Value + piece.Groups[5].Value == slot.Groups[4].Value + slot.Groups[5].Value) == fit)
-				{
-					play.Run("drag " + piece.Groups[1].Value + " " + slot.Groups[1].Value);
-					return slot.Groups[1].Value;
-				}
+				play.Run(tap ? "tap " + piece.Groups[1].Value : "drag " + piece.Groups[1].Value + " " + target);
+				return tap ? piece.Groups[1].Value : target;
 			}
 		}
 		return null;
@@ -81,11 +80,16 @@ public class StageTests
 		Assert.True(Root.containerGameStage.stage.isClearOrFailure);
 	}
 
-	static string Saved(Play play) { return File.ReadAllText(Path.Combine(play.saveFolder, "prefs.json")).Replace(" ", "").Replace("\n", "").Replace("\r", ""); }
+	static string Title() { return GameObject.Find(Stage + "/AnchorMiddleCenter/stage/StageTitle/StageTitleLabel").GetComponent<UILabel>().text; }
+
+	static string Saved(Play play) { return Regex.Replace(File.ReadAllText(Path.Combine(play.saveFolder, "prefs.json")), @"\s", ""); }
 
 	[Fact]
 	public void APieceFillsTheSlotThatWantsItAndIsThrownAwayElsewhere()
 	{
+		List<string> log = new List<string>();
+		System.Action<string> listen = log.Add;
+		Debug.onLog += listen;
 		using (Play play = ToStage(Begin(1, 0), 1, 1))
 		{
 			// No dummies on stage 1: every piece on the conveyor fits a slot.
@@ -94,14 +98,18 @@ public class StageTests
 			{
 				Assert.Contains("_ghost_" + piece.Groups[4].Value + (piece.Groups[5].Success ? " rotation " + piece.Groups[5].Value : " alpha"), listing);
 			}
-			Transform item = GameHost.Find(Stage + "/AnchorMiddleCenter/stage/stage_mino_conveyor/StageMinoConveyorItem[7]").transform;
-			play.Run("tap " + Stage + "/AnchorMiddleCenter/stage/stage_mino_conveyor/StageMinoConveyorItem[7]");
-			Assert.NotNull(item.Find("StageMinoConveyorItemMino/Mino/MinoHighlight"));
-			Assert.NotNull(Drop(play, false));
-			Assert.Equal("game_mino_ng", ZennoVik.ResourceLoader.instance.lastSE);
-			play.Run("drag " + Stage + "/AnchorMiddleCenter/stage/stage_mino_conveyor/StageMinoConveyorItem[7] " + Stage + "/King");
-			Assert.Equal("game_mino_ng", ZennoVik.ResourceLoader.instance.lastSE);
+			// Down on a piece selects it; down and up elsewhere throw it away, as do releases off a
+			// slot and over a wrong one.
+			Transform held = GameHost.Find(Drop(play, tap: true)).transform;
+			Assert.NotNull(held.Find("StageMinoConveyorItemMino/Mino/MinoHighlight"));
+			play.Run("tap " + Stage + "/King", "wait 1");
+			Assert.Single(log, "SE game_mino_ng");
+			Assert.NotNull(Drop(play, to: Stage + "/King"));
+			play.Run("wait 1");
+			string wrong = Drop(play, false);
+			Assert.Equal(3, log.FindAll(l => l == "SE game_mino_ng").Count);
 			Assert.Null(Root.containerGameStage.stage.selectedMino);
+			Assert.NotNull(GameHost.Find(wrong + "/Mino/MinoGhost"));
 
 			string slot = Drop(play);
 			Assert.Equal("game_mino_ok", ZennoVik.ResourceLoader.instance.lastSE);
@@ -109,6 +117,7 @@ public class StageTests
 			Assert.NotNull(GameHost.Find(slot + "/Mino/MinoBlock"));
 			Assert.Null(GameHost.Find(slot + "/Mino/MinoGhost"));
 		}
+		Debug.onLog -= listen;
 	}
 
 	[Fact]
@@ -120,7 +129,7 @@ public class StageTests
 			play.Run("wait 12");
 			Assert.Contains(Int("clearedStageNumber", 1), Saved(play));
 			Assert.Contains(Int("currentStageNumber", 2), Saved(play));
-			Assert.Equal("关卡2", GameObject.Find(Stage + "/AnchorMiddleCenter/stage/StageTitle/StageTitleLabel").GetComponent<UILabel>().text);
+			Assert.Equal("关卡2", Title());
 		}
 	}
 
@@ -178,7 +187,7 @@ public class StageTests
 
 			play.Run("tap MenuButtonPause", "wait 1", "tap MenuButtonHelp", "wait 2");
 			Assert.Equal("GameKingSleep", Root.containerGameStage.king.atlasName);
-			// The help's close button, as its tap calls it.
+			// The help's close button, as its tap calls it (its collider comes with the help's issue).
 			GameObject.Find("Root/Camera/ContainerHelp/AnchorMiddleCenter/Items/Item/ItemButtonClose").GetComponent<Controller.Common.Help.ItemButtonClose>().DidSingleTap(null);
 			play.Run("wait 2");
 			Assert.Equal("GameKingWake", Root.containerGameStage.king.atlasName);
@@ -208,7 +217,7 @@ public class StageTests
 
 			play.Run("tap TimeUpButtonRetry", "wait 12");
 			Assert.False(Root.containerGameStage.stage.isClearOrFailure);
-			Assert.Equal("进阶关卡6", GameObject.Find(Stage + "/AnchorMiddleCenter/stage/StageTitle/StageTitleLabel").GetComponent<UILabel>().text);
+			Assert.Equal("进阶关卡6", Title());
 			play.Run("wait 35", "tap TimeUpButtonRetire", "wait 6");
 			Assert.False(Play.Up(Stage));
 			Assert.True(Play.Up("Root/Camera/ContainerMap/map/mark_49"));
@@ -240,9 +249,9 @@ public class StageTests
 	[Fact]
 	public void MapsOneToFourHaveNoTimeBarAndEscapeWaitsForTheCurtain()
 	{
-		using (Play play = Begin(1, 1))
+		using (Play play = ToStage(Begin(1, 1), 1, 2, "wait 3"))
 		{
-			play.Run("wait 5", "tap Root/Camera/ContainerMain/AnchorMiddleCenter/ButtonStart", "wait 3", "tap book_01", "wait 5", "tap mark_02", "wait 3", "key escape", "wait 1");
+			play.Run("key escape", "wait 1");
 			Assert.False(Play.Up(Stage + "/BlackOut"));
 			play.Run("wait 8");
 			Assert.False(Play.Up(Stage + "/AnchorMiddleCenter/stage/Progress"));
