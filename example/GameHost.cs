@@ -173,7 +173,7 @@ public class GameHost
 
 	/// <summary>
 	/// The renderer's stand-in: every active object that carries a framework component, with its
-	/// path, position, widget content and alpha.
+	/// path, position, widget content, rotation and alpha.
 	/// </summary>
 	public string Show()
 	{
