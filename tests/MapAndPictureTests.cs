@@ -30,8 +30,8 @@ public class MapAndPictureTests
 	/// Title -> menu -> the book of that map (closing a review prompt if one is up).
 	static void ToMap(Play play, int map, bool fromTitle = true)
 	{
-		if (fromTitle) { play.Run("wait 5", "tap Root/Camera/ContainerMain/AnchorMiddleCenter/ButtonStart", "wait 5"); }
-		if (Play.Up("ReviewButtonLater")) { play.Run("tap ReviewButtonLater"); }
+		if (fromTitle) { play.ToMenu(); }
+		else if (Play.Up("ReviewButtonLater")) { play.Run("tap ReviewButtonLater"); }
 		play.Run("tap book_0" + map, "wait 5");
 	}
 

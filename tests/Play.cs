@@ -46,6 +46,16 @@ public class Play : IDisposable
 		return this;
 	}
 
+	/// <summary>
+	/// From the title to the menu, closing the review prompt where the menu shows it.
+	/// </summary>
+	public Play ToMenu()
+	{
+		Run("wait 5", "tap Root/Camera/ContainerMain/AnchorMiddleCenter/ButtonStart", "wait 3");
+		if (Up("ReviewButtonLater")) { Run("tap ReviewButtonLater", "wait 1"); }
+		return this;
+	}
+
 	public static bool Up(string path) { return GameObject.Find(path) != null; }
 
 	public void Dispose()

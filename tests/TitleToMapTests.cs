@@ -15,12 +15,10 @@ public class TitleToMapTests
 	static string SE { get { return ZennoVik.ResourceLoader.instance.lastSE; } }
 	static bool OnMenu { get { return Root.GetContainer<Controller.Menu.Main.Container>() != null; } }
 
-	// The title, then the menu, closing the review prompt a fresh save meets there.
-	static Play ToMenu(Play play, bool closeReview = true)
+	// The title, then the menu with the review prompt a fresh save meets there still up.
+	static Play ToMenuWithReview(Play play)
 	{
-		play.Run("wait 5", "tap " + Start, "wait 2");
-		if (closeReview && Play.Up(Later)) { play.Run("tap " + Later, "wait 1"); }
-		return play;
+		return play.Run("wait 5", "tap " + Start, "wait 2");
 	}
 
 	static void Touch(Play play, Vector2 at, TouchPhase phase)
@@ -63,7 +61,7 @@ public class TitleToMapTests
 	[Fact]
 	public void ReviewPromptMeetsAFreshSaveOnceClosesWithLaterAndBlocksTapsWhileUp()
 	{
-		using (Play play = ToMenu(new Play().Start(), false))
+		using (Play play = ToMenuWithReview(new Play().Start()))
 		{
 			Assert.True(Play.Up(Later));
 			play.Run("tap " + Book + "1", "wait 1");
@@ -92,7 +90,7 @@ public class TitleToMapTests
 	[Fact]
 	public void WaitImageTogglesItsAnimationOnEachFingerDown()
 	{
-		using (Play play = ToMenu(new Play().Start()))
+		using (Play play = new Play().Start().ToMenu())
 		{
 			Root.ShowWaitTexture();
 			play.Run("wait 0.2", "tap Root/King");
@@ -134,7 +132,7 @@ public class TitleToMapTests
 	[Fact]
 	public void HomeButtonAndEscapeLeaveTheMenuForTheTitle()
 	{
-		using (Play play = ToMenu(new Play().Start(), false))
+		using (Play play = ToMenuWithReview(new Play().Start()))
 		{
 			play.Run("key escape");
 			Assert.False(Play.Up("Root/Camera/ContainerReview"));
@@ -153,7 +151,7 @@ public class TitleToMapTests
 	[Fact]
 	public void BookOneSavesTheMapAndOpensCurtainAndMap()
 	{
-		using (Play play = ToMenu(new Play().Start()))
+		using (Play play = new Play().Start().ToMenu())
 		{
 			play.Run("tap " + Book + "1");
 			Assert.Equal("menu_select_ok", SE);
@@ -174,7 +172,7 @@ public class TitleToMapTests
 		using (Play play = new Play().Start())
 		{
 			PreviewLabs.PlayerPrefs.SetInt("clearedStageNumber", 9);
-			ToMenu(play).Run("tap " + Book + "2", "wait 2");
+			play.ToMenu().Run("tap " + Book + "2", "wait 2");
 			Assert.True(OnMenu);
 			Assert.Equal(1, Root.currentMapNumber);
 
@@ -192,7 +190,7 @@ public class TitleToMapTests
 	[Fact]
 	public void BackButtonOrEscapeWithTheCurtainOpenReturnsToTheMenu()
 	{
-		using (Play play = ToMenu(new Play().Start()))
+		using (Play play = new Play().Start().ToMenu())
 		{
 			play.Run("tap " + Book + "1", "wait 2", "tap " + Map + "/AnchorTopLeft/ButtonBack", "wait 2");
 			Assert.True(OnMenu);
