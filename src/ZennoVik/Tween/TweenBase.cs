@@ -159,27 +159,33 @@ namespace ZennoVik.Tween
     }
 
     /// <summary>
-    /// A tween of one float (Alpha, PositionX/Y/Z).
+    /// A tween of one value: from (or the target's value when from was not set since the last
+    /// Run) to to.
     /// </summary>
-    public abstract class FloatTween : TweenBase
+    public abstract class ValueTween<T> : TweenBase
     {
-        float fromValue;
+        T fromValue;
         bool fromSet;
         bool useFrom;
-        float start;
-        float last;
+        T start;
+        T last;
 
-        public float from
+        public T from
         {
             get { return fromValue; }
             set { fromValue = value; fromSet = true; }
         }
-        public float to;
+        public T to;
 
         /// <summary>
         /// The tweened value of the target.
         /// </summary>
-        protected abstract float current { get; set; }
+        protected abstract T current { get; set; }
+
+        /// <summary>
+        /// The value at eased progress e; unclamped, so overshooting eases go past to.
+        /// </summary>
+        protected abstract T Lerp(T a, T b, float e);
 
         protected override void TakeFrom()
         {
@@ -194,63 +200,38 @@ namespace ZennoVik.Tween
 
         protected override void Write(float e)
         {
-            current = start + (to - start) * e;
+            current = Lerp(start, to, e);
             last = current;
         }
 
         protected override bool ChangedElsewhere()
         {
-            float value = current;
-            bool changed = value != last;
+            T value = current;
+            bool changed = !System.Collections.Generic.EqualityComparer<T>.Default.Equals(value, last);
             last = value;
             return changed;
         }
     }
 
     /// <summary>
+    /// A tween of one float (Alpha, PositionX/Y/Z).
+    /// </summary>
+    public abstract class FloatTween : ValueTween<float>
+    {
+        protected override float Lerp(float a, float b, float e)
+        {
+            return a + (b - a) * e;
+        }
+    }
+
+    /// <summary>
     /// A tween of a Vector3 (Scale, Rotation).
     /// </summary>
-    public abstract class Vector3Tween : TweenBase
+    public abstract class Vector3Tween : ValueTween<Vector3>
     {
-        Vector3 fromValue;
-        bool fromSet;
-        bool useFrom;
-        Vector3 start;
-        Vector3 last;
-
-        public Vector3 from
+        protected override Vector3 Lerp(Vector3 a, Vector3 b, float e)
         {
-            get { return fromValue; }
-            set { fromValue = value; fromSet = true; }
-        }
-        public Vector3 to;
-
-        protected abstract Vector3 current { get; set; }
-
-        protected override void TakeFrom()
-        {
-            useFrom = fromSet;
-            fromSet = false;
-        }
-
-        protected override void CaptureStart()
-        {
-            start = useFrom ? fromValue : current;
-        }
-
-        protected override void Write(float e)
-        {
-            // Unclamped, so overshooting eases go past `to`.
-            current = new Vector3(start.x + (to.x - start.x) * e, start.y + (to.y - start.y) * e, start.z + (to.z - start.z) * e);
-            last = current;
-        }
-
-        protected override bool ChangedElsewhere()
-        {
-            Vector3 value = current;
-            bool changed = value.x != last.x || value.y != last.y || value.z != last.z;
-            last = value;
-            return changed;
+            return new Vector3(a.x + (b.x - a.x) * e, a.y + (b.y - a.y) * e, a.z + (b.z - a.z) * e);
         }
     }
 }
