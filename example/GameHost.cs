@@ -56,7 +56,8 @@ public class GameHost
 	}
 
 	/// <summary>
-	/// Runs one typed command, then a few frames.
+	/// Runs one typed command, then a few frames; a command it can't carry out throws an
+	/// ArgumentException before anything reaches the game.
 	/// </summary>
 	public void Run(string line)
 	{
@@ -74,7 +75,8 @@ public class GameHost
 			case "drag":
 				float[] xy = words.Skip(1).Select(w => float.TryParse(w, NumberStyles.Float, CultureInfo.InvariantCulture, out float v) ? v : float.NaN).ToArray();
 				if (xy.Length == 4 && !xy.Any(float.IsNaN)) { Drag(new Vector2(xy[0], xy[1]), new Vector2(xy[2], xy[3])); }
-				else { Drag(ScreenPointOf(words[1]), ScreenPointOf(words[2])); }
+				else if (words.Length == 3) { Drag(ScreenPointOf(words[1]), ScreenPointOf(words[2])); }
+				else { throw new ArgumentException("drag needs two names or four numbers"); }
 				break;
 			case "key":
 				if (words.Length > 1 && words[1] == "escape") { EngineHost.KeyUp(KeyCode.Escape); }
@@ -82,7 +84,14 @@ public class GameHost
 			case "click": EngineHost.GuiClick(rest); break;
 			case "type": EngineHost.GuiType(rest); break;
 			case "toggle": EngineHost.GuiToggle(rest); break;
-			case "wait": Wait(float.Parse(words[1], CultureInfo.InvariantCulture)); break;
+			case "wait":
+				float seconds;
+				if (words.Length != 2 || !float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
+				{
+					throw new ArgumentException("wait needs a number of seconds");
+				}
+				Wait(seconds);
+				break;
 			case "show": output.Write(Show()); break;
 			case "pause": EngineHost.Pause(true); break;
 			case "resume": EngineHost.Pause(false); break;

@@ -3,7 +3,8 @@ using System.IO;
 
 /// <summary>
 /// Starts the game with the settings from the command line or the environment, then runs one
-/// typed command a line from standard input until the game quits or the input ends.
+/// typed command a line from standard input until the game quits or the input ends; a command
+/// that can't be carried out prints why and the next line is read.
 /// </summary>
 public static class Program
 {
@@ -23,7 +24,8 @@ public static class Program
 		string line;
 		while (!host.quit && (line = Console.ReadLine()) != null)
 		{
-			host.Run(line);
+			try { host.Run(line); }
+			catch (ArgumentException e) { Console.WriteLine(e.Message); }
 		}
 		return 0;
 	}

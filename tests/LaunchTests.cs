@@ -1,3 +1,6 @@
+using System;
+using System.IO;
+using UnityEngine;
 using Xunit;
 
 public class LaunchTests
@@ -18,5 +21,32 @@ public class LaunchTests
 			play.Run("key escape");
 			Assert.True(play.host.quit);
 		}
+	}
+
+	[Fact]
+	public void TheExamplePrintsWhyACommandCantBeCarriedOutAndReadsOn()
+	{
+		string save = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+		TextReader input = Console.In;
+		TextWriter output = Console.Out;
+		StringWriter printed = new StringWriter();
+		try
+		{
+			Console.SetIn(new StringReader("wait 5\ntap NoSuchThing\nwait\nshow\nkey escape\nshow\n"));
+			Console.SetOut(printed);
+			Program.Main(new[] { "--save", save });
+			Assert.True(EngineHost.quitRequested);
+		}
+		finally
+		{
+			Console.SetIn(input);
+			Console.SetOut(output);
+			EngineHost.Reset();
+			Directory.Delete(save, true);
+		}
+		string[] lines = printed.ToString().Split(Environment.NewLine);
+		Assert.Contains("no active object NoSuchThing", lines);
+		Assert.Contains("wait needs a number of seconds", lines);
+		Assert.Single(lines, line => line.StartsWith(Title + "/AnchorMiddleCenter/ButtonStart "));
 	}
 }

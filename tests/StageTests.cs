@@ -155,7 +155,7 @@ public class StageTests
 	}
 
 	[Fact]
-	public void PauseStopsTheConveyorHelpPutsTheKingToSleepAndBackGivesUp()
+	public void PauseStopsTheConveyorHelpKeepsThePauseAndBackGivesUp()
 	{
 		using (Play play = ToStage(Begin(1, 3), 1, 2))
 		{
@@ -174,12 +174,20 @@ public class StageTests
 
 			play.Run("tap MenuButtonPause", "wait 1", "tap MenuButtonHelp", "wait 2");
 			Assert.Equal("GameKingSleep", Root.containerGameStage.king.atlasName);
-			// The help's close button, as its tap calls it (its collider comes with the help's issue).
-			GameObject.Find("Root/Camera/ContainerHelp/AnchorMiddleCenter/Items/Item/ItemButtonClose").GetComponent<Controller.Common.Help.ItemButtonClose>().DidSingleTap(null);
-			play.Run("wait 2");
+			// While the help is up, neither the pause button nor Escape reaches the menu under it.
+			play.Run("tap MenuButtonPause", "key escape", "wait 1", "tap ItemButtonClose", "wait 2");
+			Assert.False(Play.Up("Root/Camera/ContainerHelp"));
 			Assert.Equal("GameKingWake", Root.containerGameStage.king.atlasName);
+			Assert.True(Play.Up(Stage + "/BlackOut"));
+			x = item.position.x;
+			play.Run("wait 1");
+			Assert.Equal(x, item.position.x);
 
-			play.Run("tap MenuButtonBack", "wait 6");
+			play.Run("tap MenuButtonPause", "wait 1");
+			Assert.False(Play.Up(Stage + "/BlackOut"));
+			Assert.True(item.position.x < x);
+
+			play.Run("tap MenuButtonPause", "wait 1", "tap MenuButtonBack", "wait 6");
 			Assert.True(Play.Up("Root/Camera/ContainerMap/map/mark_02"));
 			Assert.False(Play.Up(Stage));
 			Assert.Equal(3, Root.clearedStageNumber);

@@ -24,6 +24,8 @@ namespace Controller.Common.Help {
 			if(null != this.Root() && null != this.Root().containerGameStage) {
 				// The king is woken only when both the root and its game stage exist.
 				StartCoroutine(this.Root().containerGameStage.king.LoadWake());
+				// The help button goes back to Opened, so the paused stage's menu can close again.
+				this.Root().containerGameStage.menuButton.menuButtonHelp.state = Controller.Game.Stage.MenuButton.State.Opened;
 			}
 
 			this.Root().HideContainer<Controller.Common.Help.Container>();

@@ -69,8 +69,8 @@ namespace Controller.Game.Stage
 		
 		public void DidSingleTap(TapGesture gesture)
 		{
-			// The state stays Animating after the tap, so the menu reports neither opened nor
-			// closed until it is opened or closed again.
+			// The state stays Animating while help is showing, so the menu reports neither opened
+			// nor closed; the help's close and back buttons set it back to Opened.
 			state = MenuButton.State.Animating;
 			this.PumpOnce(0.25f, ZennoVik.Tween.EaseType.easeOutBack, 0.5f,  ZennoVik.Tween.EaseType.easeOutBack, 0);
 
