@@ -4,36 +4,22 @@ using UnityEngine;
 namespace ZennoVik.Component
 {
 	/// <summary>
-	/// A screen: a UIPanel holding its widgets, and one anchor object per Anchor.Side at the
+	/// A screen: a Panel holding its widgets, and one anchor object per Anchor.Side at the
 	/// edges and corners of the 2048 x 1536 screen. It prepares only once the atlases of
 	/// prepareAtlasList and the textures of prepareTextureList are loaded.
 	/// </summary>
-	public class Container : Base
+	public class Container : Panel
 	{
 		public List<string> prepareAtlasList = new List<string>();
 		public List<string> prepareTextureList = new List<string>();
 
 		protected readonly Dictionary<Anchor.Side, Anchor.AnchorPoint> anchors = new Dictionary<Anchor.Side, Anchor.AnchorPoint>();
 
-		UIPanel component;
 		readonly HashSet<string> requested = new HashSet<string>();
-
-		public UIPanel panel
-		{
-			get
-			{
-				if (component == null && this)
-				{
-					component = gameObject.AddComponentOnce<UIPanel>();
-				}
-				return component;
-			}
-		}
 
 		public override void Awake()
 		{
 			base.Awake();
-			UIPanel created = panel;
 			CreateAnchors();
 		}
 
