@@ -47,9 +47,10 @@ public class DebugPanel : Base {
         
         if (GUILayout.Button("Reset PlayerPrefs", GUILayout.Width(480f))) {
             // Deletes every saved key, including progress, prologue flags and the device ID and
-            // hash, but the cached fields on this panel keep their old values until Start runs
-            // again.
+            // hash, then reads the panel's fields again as Start does, so the checks below don't
+            // write the old values back.
             PreviewLabs.PlayerPrefs.DeleteAll();
+            StartCoroutine(Start());
         }
         GUILayout.EndHorizontal();
         GUILayout.Space(10f);

@@ -143,7 +143,7 @@ public class ScreensTests
 	}
 
 	[Fact]
-	public void AdvertisePanelShowsItsPageInTheWebViewAndHidesItWithItsCloseButton()
+	public void AdvertisePanelShowsItsPageInTheWebViewAndHidesItWithItsCloseButtonOrEscape()
 	{
 		using (Play play = Title(true))
 		{
@@ -157,6 +157,10 @@ public class ScreensTests
 			Assert.Equal("about:blank", WebMediator.url);
 			play.Run("wait 0.6");
 			Assert.False(Play.Up(Advertise));
+			Root.ShowContainer<Controller.Top.Advertise.Container>();
+			play.Run("wait 1.5", "key escape");
+			Assert.False(Play.Up(Advertise));
+			Assert.False(WebMediator.visible);
 		}
 	}
 
@@ -192,9 +196,10 @@ public class ScreensTests
 		using (Play play = Title())
 		{
 			PreviewLabs.PlayerPrefs.SetInt("currentMapNumber", 3);
-			play.Run("click Reset PlayerPrefs", "type x7", "toggle 5");
+			play.Run("type 3", "toggle 1", "click Reset PlayerPrefs", "type x7", "toggle 5");
 			Assert.False(PreviewLabs.PlayerPrefs.HasKey("currentMapNumber"));
 			Assert.False(PreviewLabs.PlayerPrefs.HasKey("clearedStageNumber"));
+			Assert.False(PreviewLabs.PlayerPrefs.GetBool("alreadySeenPrologue_01"));
 			play.Run("type 7", "toggle 1", "toggle 3", "toggle 5", "click Clear AssetBundle Cache");
 			Assert.Equal(7, PreviewLabs.PlayerPrefs.GetInt("clearedStageNumber"));
 			Assert.Equal(8, PreviewLabs.PlayerPrefs.GetInt("currentStageNumber"));

@@ -103,6 +103,19 @@ public class StageTests
 			play.Run("wait 1");
 			Assert.NotNull(GameHost.Find(slot + "/Mino/MinoBlock"));
 			Assert.Null(GameHost.Find(slot + "/Mino/MinoGhost"));
+
+			// A piece held down keeps its place on the conveyor until the finger lifts.
+			string item = Stage + "/AnchorMiddleCenter/stage/stage_mino_conveyor/StageMinoConveyorItem[7]";
+			Transform onBelt = GameHost.Find(item).transform;
+			Vector2 at = play.host.ScreenPointOf(item + "/StageMinoConveyorItemMino");
+			EngineHost.Touch(0, at, TouchPhase.Began);
+			play.Run("wait 0.1");
+			float x = onBelt.position.x;
+			play.Run("wait 1");
+			Assert.Equal(x, onBelt.position.x);
+			EngineHost.Touch(0, at, TouchPhase.Ended);
+			play.Run("wait 1");
+			Assert.True(onBelt.position.x < x);
 		}
 		Debug.onLog -= listen;
 	}
@@ -186,6 +199,21 @@ public class StageTests
 			play.Run("tap MenuButtonPause", "wait 1");
 			Assert.False(Play.Up(Stage + "/BlackOut"));
 			Assert.True(item.position.x < x);
+
+			// The king's voices go on after a resume, also when the same king is drawn again.
+			List<string> log = new List<string>();
+			System.Action<string> listen = log.Add;
+			Debug.onLog += listen;
+			for (int i = 0; i < 40; i++)
+			{
+				string shown = Root.containerGameStage.king.atlasName;
+				play.Run("tap MenuButtonPause", "wait 1", "tap MenuButtonPause", "wait 1");
+				if (shown == Root.containerGameStage.king.atlasName) { break; }
+			}
+			log.Clear();
+			play.Run("wait 3");
+			Debug.onLog -= listen;
+			Assert.Contains(log, l => l.StartsWith("Voice King/"));
 
 			play.Run("tap MenuButtonPause", "wait 1", "tap MenuButtonBack", "wait 6");
 			Assert.True(Play.Up("Root/Camera/ContainerMap/map/mark_02"));

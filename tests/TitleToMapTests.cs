@@ -118,6 +118,11 @@ public class TitleToMapTests
 			}
 			play.Run("tap 1384 768", "wait 1", "tap 664 768", "wait 1");
 			Assert.Equal(4, items.currentIndex);
+			// A second tap on the arrow while its page still slides out ends on the same next page.
+			string arrow = "tap Root/Camera/ContainerHelp/AnchorMiddleCenter/Items/Item[5]/ItemButtonMoveRight";
+			play.Run(arrow, "wait 0.2", arrow, "wait 1");
+			Assert.Equal(5, items.currentIndex);
+			Assert.Equal(-6000f, items.transform.localPosition.x);
 			play.Run("tap 1544 1148", "wait 1");
 			Assert.False(Play.Up("Root/Camera/ContainerHelp"));
 			Assert.True(Play.Up(Start));

@@ -52,8 +52,9 @@ namespace Controller.Common.Help {
 
 			PositionX tween	= gameObject.AddComponentOnce<PositionX>();
 			tween.from		= transform.localPosition.x;
-			// Moving the strip right by 1200 shows the previous page, e.g. x -2400 becomes -1200.
-			tween.to		= transform.localPosition.x + 1200;
+			// The strip at x -1200 * index shows that page, so this slides to the previous one, e.g.
+			// from -2400 to -1200; a tap during the slide aims at the same page again.
+			tween.to		= -1200 * (currentIndex - 1);
 			tween.duration	= 0.5f;
 			tween.easeType	= EaseType.easeOutBack;
 			tween.onCompleteCallback = delegate() {
@@ -85,8 +86,8 @@ namespace Controller.Common.Help {
 
 			PositionX tween	= gameObject.AddComponentOnce<PositionX>();
 			tween.from		= transform.localPosition.x;
-			// Moving left by 1200 shows the next page, e.g. x 0 becomes -1200.
-			tween.to		= transform.localPosition.x - 1200;
+			// Slides to the next page, e.g. from x 0 to -1200, whatever the strip's place mid-slide.
+			tween.to		= -1200 * (currentIndex + 1);
 			tween.duration	= 0.5f;
 			tween.easeType	= EaseType.easeOutBack;
 			tween.onCompleteCallback = delegate() {

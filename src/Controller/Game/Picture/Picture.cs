@@ -221,12 +221,12 @@ namespace Controller.Game.Picture
 				}
 				
 				// The last page leaves its image in place while the stage toggles in, so only the
-				// earlier pages are removed.
+				// earlier pages are removed; the loop then ends and the End event is logged.
 				if (++index >= pictureSettingList.Count)
 				{
 					this.Root().ToggleCurtainToStage(true, true);
 					
-					yield break;
+					break;
 				}
 				pictureImage.Remove();
 			}

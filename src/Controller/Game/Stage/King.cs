@@ -48,11 +48,13 @@ namespace Controller.Game.Stage
 			var index            = UnityEngine.Random.Range(0, this.atlasNames.Length);
 			var imageNamePrefix = this.atlasNames[index].Replace("GameKing", string.Empty).ToLower();
 
-			// The same atlas is already shown, so the animation restarts without reloading, voice
-			// or unloading.
+			// The same atlas is already shown, so the animation restarts without reloading or
+			// unloading, and its voices start again.
 			if(null != this.spriteAnimation && previousAtlasName == this.atlasNames[index]) {
 
 				this.spriteAnimation.StartAnimation();
+				this.kingName = imageNamePrefix;
+				StartCoroutine("LoadVoice");
 				yield break;
 			}
 			

@@ -45,7 +45,7 @@ namespace Controller.Game.Stage
 			Instantiate<ReadyText02>();
 			yield return new WaitForSeconds(1.0f);
 			
-			if (ResourceLoader.instance.isPlayingVoice())
+			while (ResourceLoader.instance.isPlayingVoice())
 			{
 				yield return 0;
 			}

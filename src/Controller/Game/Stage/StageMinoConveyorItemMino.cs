@@ -132,7 +132,7 @@ namespace Controller.Game.Stage
             // 当たり判定を広げる
             boxColliderSize *= 10.0f;
 
-            dragging = false;
+            dragging = true;
 
             // 反転解除
             mino.selected = true;

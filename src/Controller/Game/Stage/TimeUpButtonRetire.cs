@@ -12,7 +12,7 @@ namespace Controller.Game.Stage
 	/// The "give up" button on the time-up screen; it fades in and only becomes tappable once fully
 	/// visible.
 	/// </summary>
-	public class TimeUpButtonRetire : Sprite, IBase
+	public class TimeUpButtonRetire : ZennoVik.Component.Sprite, IBase
 	{
 		public override void Prepare()
 		{

@@ -11,7 +11,7 @@ namespace Controller.Game.Stage
 	/// The "retry" button on the time-up screen; it mirrors the give-up button at the opposite x
 	/// position.
 	/// </summary>
-	public class TimeUpButtonRetry : Sprite, IBase
+	public class TimeUpButtonRetry : ZennoVik.Component.Sprite, IBase
 	{
 		public override void Prepare()
 		{

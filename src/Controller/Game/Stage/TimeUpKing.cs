@@ -10,7 +10,7 @@ namespace Controller.Game.Stage
 	/// <summary>
 	/// Static image on the time-up screen; it has no tween and no collider.
 	/// </summary>
-	public class TimeUpKing : Sprite, IBase
+	public class TimeUpKing : ZennoVik.Component.Sprite, IBase
 	{
 		public override void Prepare()
 		{

@@ -10,7 +10,7 @@ namespace Controller.Game.Stage
 	/// <summary>
 	/// Sweat drop that eases down by 200 units, from 350 to 150, over one second.
 	/// </summary>
-	public class TimeUpSweat01 : Sprite, IBase
+	public class TimeUpSweat01 : ZennoVik.Component.Sprite, IBase
 	{
 		public override void Prepare()
 		{

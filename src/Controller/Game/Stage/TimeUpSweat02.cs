@@ -10,7 +10,7 @@ namespace Controller.Game.Stage
 	/// <summary>
 	/// Sweat drop that eases down by 250 units, from 550 to 300, over one second.
 	/// </summary>
-	public class TimeUpSweat02 : Sprite, IBase
+	public class TimeUpSweat02 : ZennoVik.Component.Sprite, IBase
 	{
 		public override void Prepare()
 		{

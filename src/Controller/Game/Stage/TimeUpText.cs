@@ -11,7 +11,7 @@ namespace Controller.Game.Stage
 	/// Drops in from off screen to y 200 while turning from 30 to -10 degrees; both tweens last one
 	/// second, so they end together.
 	/// </summary>
-	public class TimeUpText : Sprite, IBase
+	public class TimeUpText : ZennoVik.Component.Sprite, IBase
 	{
 		public override void Prepare()
 		{

@@ -6,7 +6,7 @@ using ZennoVik.Utility;
 
 namespace Controller.Menu.Main
 {
-	public class Background : Sprite, IBase
+	public class Background : ZennoVik.Component.Sprite, IBase
 	{
 		private Material mat;
 		

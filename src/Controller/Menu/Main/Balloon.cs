@@ -11,7 +11,7 @@ namespace Controller.Menu.Main
 	/// Menu balloon. kingPattern chooses the animation: 1 is a single rise, 2 is a repeating bob,
 	/// and 3 or any other value means no animation.
 	/// </summary>
-	public class Balloon : Sprite, IBase
+	public class Balloon : ZennoVik.Component.Sprite, IBase
 	{
 		public int kingPattern = 0;
 

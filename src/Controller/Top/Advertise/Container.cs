@@ -18,9 +18,12 @@ namespace Controller.Top.Advertise
         {
             prepareDelegate += delegate
             {
-                // Escape removes the container at once, skipping the slide-out and the web view
-                // hide done by Hide.
+                // Escape removes the container at once, skipping the slide-out done by Hide, but
+                // hides the native web view, which would otherwise stay on screen.
                 this.Root().keyEventManager.RegisterKeyUpEvent (this, KeyCode.Escape, delegate {
+                    if (null != main) {
+                        main.Hide ();
+                    }
                     this.Root().HideContainer<Container>();
                     return true;
                     });

@@ -12,7 +12,7 @@ namespace Controller.Top.ForParent
 	/// Parents' page link that opens the terms page in a browser, but only after the child lock is
 	/// passed.
 	/// </summary>
-	public class ButtonAgreement : Sprite, IBase
+	public class ButtonAgreement : ZennoVik.Component.Sprite, IBase
 	{
 		public ButtonAgreement()
 		{

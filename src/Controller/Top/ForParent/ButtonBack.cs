@@ -9,7 +9,7 @@ namespace Controller.Top.ForParent
 	/// Closes the parents' page; it logs the same event as ButtonHome, so the two cannot be told
 	/// apart in analytics.
 	/// </summary>
-	public class ButtonBack : Sprite, IBase
+	public class ButtonBack : ZennoVik.Component.Sprite, IBase
 	{
 		public ButtonBack()
 		{

@@ -8,7 +8,7 @@ namespace Controller.Top.ForParent
 	/// <summary>
 	/// Shared home button; both pages instantiate it on the container, not on the page.
 	/// </summary>
-	public class ButtonHome : Sprite, IBase
+	public class ButtonHome : ZennoVik.Component.Sprite, IBase
 	{
 		public ButtonHome()
 		{

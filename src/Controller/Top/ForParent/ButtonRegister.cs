@@ -10,7 +10,7 @@ namespace Controller.Top.ForParent
 	/// <summary>
 	/// Final button on the second page; it closes the parents' page.
 	/// </summary>
-	public class ButtonRegister : Sprite, IBase
+	public class ButtonRegister : ZennoVik.Component.Sprite, IBase
 	{
 		public ButtonRegister()
 		{

@@ -9,7 +9,7 @@ namespace Controller.Top.Information
 	/// <summary>
 	/// Closes the news panel.
 	/// </summary>
-	public class ButtonClose : Sprite, IBase
+	public class ButtonClose : ZennoVik.Component.Sprite, IBase
 	{
 		public ButtonClose()
 		{

@@ -8,7 +8,7 @@ namespace Controller.Top.Information
 	/// <summary>
 	/// Pages to the previous announcement and bobs sideways while it is shown.
 	/// </summary>
-	public class ButtonMoveLeft : Sprite, IBase
+	public class ButtonMoveLeft : ZennoVik.Component.Sprite, IBase
 	{
 		public ButtonMoveLeft()
 		{

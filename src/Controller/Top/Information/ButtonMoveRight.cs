@@ -8,7 +8,7 @@ namespace Controller.Top.Information
 	/// <summary>
 	/// Mirror of ButtonMoveLeft: it bobs between 550 and 500 and pages to the next announcement.
 	/// </summary>
-	public class ButtonMoveRight : Sprite, IBase
+	public class ButtonMoveRight : ZennoVik.Component.Sprite, IBase
 	{
 		public ButtonMoveRight()
 		{

@@ -11,7 +11,7 @@ namespace Controller.Top.Main
 	/// <summary>
 	/// Opens the parents' page from the top screen.
 	/// </summary>
-	public class ButtonForParent : Sprite, IBase
+	public class ButtonForParent : ZennoVik.Component.Sprite, IBase
 	{
 		public ButtonForParent()
 		{

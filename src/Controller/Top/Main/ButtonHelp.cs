@@ -11,7 +11,7 @@ namespace Controller.Top.Main
 	/// <summary>
 	/// Opens the help screen from the top screen.
 	/// </summary>
-	public class ButtonHelp : Sprite, IBase
+	public class ButtonHelp : ZennoVik.Component.Sprite, IBase
 	{
 		public ButtonHelp()
 		{
